@@ -92,6 +92,8 @@ public class UI_WeaponListUI : MonoBehaviour
 		if(PlayerData.playerGold - curSelectWeapon.weaponPrice >= 0){
 			PlayerData.playerGold -= curSelectWeapon.weaponPrice;
 			curSelectWeapon.ToBuy();
+			PlayerData.Save();
+			ShowWeapon();
 		}
 		else{
 
@@ -102,6 +104,7 @@ public class UI_WeaponListUI : MonoBehaviour
 	void ShowWeapon()
 	{
 		curSelectWeapon = weaponList.GetWeapon(curSelectWeaponNO);
+		curSelectWeapon.Load();
 		
 		Vector3 localEulerAngles = new Vector3(0, -90, 0);
 		if(curShowWeaponModel != null){

@@ -1,0 +1,7 @@
+public enum ShooterState
+{
+		Idle,
+		Move,
+		Fire,
+		Reload
+}
