@@ -27,7 +27,13 @@ public class UISprite : UIWidget
 
 public class UISlider : MonoBehaviour
 {
-	public float value;
+	float current;
+
+	/// <summary>Held between 0 and 1.</summary>
+	public float value {
+		get { return current; }
+		set { current = value < 0 ? 0 : value > 1 ? 1 : value; }
+	}
 }
 
 /// <summary>Plays from the start on ResetToPlay, on unscaled time, and disables itself when done.</summary>
