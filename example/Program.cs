@@ -127,7 +127,7 @@ public static class Host
 	{
 		if (!go.activeInHierarchy)
 			return;
-		string at = go.name + " " + go.transform.localPosition;
+		string at = Path (go) + " " + go.transform.localPosition;
 		if (go.GetComponent<UILabel> () != null)
 			Console.WriteLine ("label " + at + " \"" + go.GetComponent<UILabel> ().text.Replace ("\n", "\\n") + "\"");
 		if (go.GetComponent<UISprite> () != null)
