@@ -42,9 +42,11 @@ static class Play
 		return steps.Length < 2 ? "" : end < 0 ? step : step.Substring (0, end);
 	}
 
+	/// <summary>name may be led by the widget's kind: "slider AlertBar".</summary>
 	static Match Line (string output, string name)
 	{
-		return Regex.Match (output, "^\\w+ (?:.*/)?" + Regex.Escape (name) + " (\\([^)]*\\)) \"?(.*?)\"?$", RegexOptions.Multiline);
+		string[] kind = name.Contains (' ') ? name.Split (' ') : new[] { "\\w+", name };
+		return Regex.Match (output, "^" + kind [0] + " (?:.*/)?" + Regex.Escape (kind [1]) + " (\\([^)]*\\)) \"?(.*?)\"?$", RegexOptions.Multiline);
 	}
 
 	/// <summary>The text, colour or value shown for the widget; null when not shown.</summary>
