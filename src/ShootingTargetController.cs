@@ -35,6 +35,7 @@ public class ShootingTargetController : MonoBehaviour
 		myTran.rotation = rotation;
 		
 		this.waitTime = Random.Range(4, 16);
+		this.time = Time.time;
 
 		// 如果游戏在运行中
 		if(GameManger.state == GameState.Gaming )
