@@ -65,7 +65,7 @@ public static class Host
 				Drag (Array.ConvertAll (arg.Split (' '), s => float.Parse (s, CultureInfo.InvariantCulture)));
 				break;
 			case "wait":
-				Frames ((int)Math.Round (float.Parse (arg, CultureInfo.InvariantCulture) / EngineHost.frameTime) - 1);
+				Frames ((int)Math.Round (float.Parse (arg, CultureInfo.InvariantCulture) / EngineHost.frameTime) - 2);
 				break;
 			case "show":
 				break;
