@@ -11,6 +11,8 @@ public class TargetLifeTests
 	{
 		Environment.SetEnvironmentVariable ("PLAYERPREFS", Play.Save ());
 		Host.Boot ("Hunt");
+		// The player reads the task for longer than any target's first stand.
+		Host.Run ("wait 17");
 		Host.Run ("click StartButton");
 		Host.Run ("show");
 		return GameManger.getCurLevelData.GetBornPoint (point).showTarget;
