@@ -66,7 +66,7 @@ public class ADManger : MonoBehaviour {
 
     void OnLevelWasLoaded(){
         if(banner1 == null){
-            banner1 = GoogleMobileAd.CreateAdBanner (TextAnchor.LowerCenter, GADBannerSize.BANNER);
+            Init ();
         }
     }
 

@@ -269,8 +269,8 @@ public class GameManger : MonoBehaviour {
     public static void Hit(Vector3 hitPosition, ShootingSite hitTarget) {
         DoShootTargetToAlert();
         Debug.Log("GameManger Hit!");
-        ShootingSite.SiteType siteType = hitTarget.type;
         if (hitTarget != null) {
+            ShootingSite.SiteType siteType = hitTarget.type;
             bool isFinish = true;
             for (int i = 0; i < inSceneLevelData.taskCount; i ++) {
                 GameTaskObject thisTask = inSceneLevelData.GetTask(i);

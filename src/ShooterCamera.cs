@@ -35,7 +35,7 @@ public class ShooterCamera : MonoBehaviour
 		void Update ()
 		{
 				if (GameManger.state == GameState.TaskComCloseup) {
-						if (isFollow) {
+						if (isFollow && target != null) {
 
 								moveSpeed += 400;
 								moveSpeed = moveSpeed > 100 ? 100 : moveSpeed;

@@ -24,6 +24,9 @@ public class UI_WeaponListUI : MonoBehaviour
 		inter = this;
 		
 		curSelectWeaponNO = PlayerPrefs.GetInt("CurSelectWeaponNumber");
+		if(curSelectWeaponNO >= weaponList.weaponCount){
+			curSelectWeaponNO = 0;
+		}
 		
 		previousWeaponButton.onClick += previousWeaponButton_OnClick;
 		nextWeaponButton.onClick += nextWeaponButton_OnClick;
@@ -89,7 +92,7 @@ public class UI_WeaponListUI : MonoBehaviour
 	
 	void buyButton_OnClick(GameObject go)
 	{
-		if(PlayerData.playerGold - curSelectWeapon.weaponPrice >= 0){
+		if(!curSelectWeapon.isBuy && PlayerData.playerGold - curSelectWeapon.weaponPrice >= 0){
 			PlayerData.playerGold -= curSelectWeapon.weaponPrice;
 			curSelectWeapon.ToBuy();
 			PlayerData.Save();

@@ -40,6 +40,8 @@ public class MenuTests
 		Assert.Equal ("100", Shown (o, "PlayerGold"));
 		Assert.Null (Shown (o, "WeaponPrice"));
 		Assert.Equal ("Select", Shown (o, "SelectButton/Label"));
+		o = Output (Run (Save ("PlayerGold 500"), "click StartButton", "click PreviousButton", "click BuyButton", "click BuyButton", "show"), "show");
+		Assert.Equal ("300", Shown (o, "PlayerGold"));
 
 		run = Run (save, "click StartButton", "show", "click NextButton", "click NextButton", "click SelectButton", "click GoButton", "click StartButton", "click FireButton");
 		o = Output (run, "show");
