@@ -21,8 +21,7 @@ public class ADManger : MonoBehaviour {
                 return 0;
             if (!inter.banner1.IsOnScreen)
                 return 0;
-            int adHight = inter.banner1.height * 720 / Screen.height; 
-            return adHight;        
+            return inter.banner1.height * 720 / Screen.height;
         }
     }
     public static ADManger inter {
@@ -38,9 +37,7 @@ public class ADManger : MonoBehaviour {
     }
     public static string getAdmobBannerId{
         get{
-            string adId = string.Empty;
-            adId = androidBanner;
-            return adId;
+            return androidBanner;
         }
     }
     public void Init () {

@@ -60,14 +60,13 @@ public class GameLevelData : MonoBehaviour {
     /// </summary>
     public bool allTargetDeathOrGetAway {
         get {
-            bool check = true;
             for (int i = 0; i < pointCount; i ++) {
                 if (GetBornPoint(i).showTarget != null && !GetBornPoint(i).showTarget.isGetAwayOrDeath) {
                     return false;
                 }
             }
             
-            return check;
+            return true;
         }
     }
 

@@ -145,9 +145,8 @@ public class GameManger : MonoBehaviour {
         // mainShooter is static. A destroyed shooter compares equal to null, so a new one is
         // spawned.
         if (mainShooter == null) {
-            GameObject shooter = Instantiate((GameObject)Resources.Load("Shooter", typeof(GameObject))) as GameObject;
-            ShooterController sc = shooter.GetComponent<ShooterController>();
-            mainShooter = sc;
+            GameObject shooter = Instantiate(Resources.Load("Shooter", typeof(GameObject))) as GameObject;
+            mainShooter = shooter.GetComponent<ShooterController>();
         }
         _state = GameState.Loading;
     }
@@ -325,7 +324,7 @@ public class GameManger : MonoBehaviour {
         isShoot = true;
         AudionManger.inter.Play("Soundtrack_Nebula One", true);
         for (int i = 0; i < inSceneLevelData.pointCount; i ++) {
-            ShootingTarget thisTarget = inSceneLevelData.GetBornPoint(i).showTarget; ;
+            ShootingTarget thisTarget = inSceneLevelData.GetBornPoint(i).showTarget;
             if (thisTarget != null && thisTarget.gameObject.activeSelf) {
                 thisTarget.GetComponent<ShootingTargetController>().ToAlert();
             }
@@ -335,7 +334,7 @@ public class GameManger : MonoBehaviour {
         yield return new WaitForSeconds(alertTime);
         // Once alertTime has passed, targets still active run to their point's escape positions.
         for (int i = 0; i < inSceneLevelData.pointCount; i ++) {
-            ShootingTarget thisTarget = inSceneLevelData.GetBornPoint(i).showTarget; ;
+            ShootingTarget thisTarget = inSceneLevelData.GetBornPoint(i).showTarget;
             if (thisTarget != null && thisTarget.gameObject.activeSelf) {
                 thisTarget.GetComponent<ShootingTargetController>().ToRunAway(inSceneLevelData.GetBornPoint(i).runAwayPositions.ToArray());
             }

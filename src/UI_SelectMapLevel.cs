@@ -73,8 +73,7 @@ public class UI_SelectMapLevel : MonoBehaviour
 
 	void taskButton_OnClick(GameObject go)
 	{
-		GameLevelData tempData = go.GetComponent<UI_TaskSelectObject>().curLevelData;
-		curSelectData = tempData;
+		curSelectData = go.GetComponent<UI_TaskSelectObject>().curLevelData;
 
 		AudionManger.inter.Play("UI Level Button");
 	}
